@@ -47,10 +47,10 @@ public class DataControl : MonoBehaviour {
 	}
 
 	public void SaveBestScore(int score) {
-		FileStream file = File.Open (Application.persistentDataPath + "/droppybirds.dat", FileMode.OpenOrCreate);
-
 		PlayerData data = new PlayerData ();
 		data.bestScore = score;
+		data.coins = LoadCoins ();
+		FileStream file = File.Open (Application.persistentDataPath + "/droppybirds.dat", FileMode.OpenOrCreate);
 
 		BinaryWriter writer = new BinaryWriter (file);
 		// File layout is two Int32 values, best score then coins: 8 bytes, read back in the same
@@ -62,10 +62,10 @@ public class DataControl : MonoBehaviour {
 	}
 
 	public void SaveCoins(int coins) {
-		FileStream file = File.Open (Application.persistentDataPath + "/droppybirds.dat", FileMode.OpenOrCreate);
-
 		PlayerData data = new PlayerData ();
 		data.coins = coins;
+		data.bestScore = LoadBestScore ();
+		FileStream file = File.Open (Application.persistentDataPath + "/droppybirds.dat", FileMode.OpenOrCreate);
 
 		BinaryWriter writer = new BinaryWriter (file);
 		writer.Write (data.bestScore);
