@@ -31,8 +31,8 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
-		public float r, g, b, a;
-		public Color (float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
+		public float r, g, b;
+		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
 	}
 
 	public static class Time {
@@ -57,7 +57,7 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		static string dataPath = Path.Combine (Path.GetTempPath (), "game-data");
+		static string dataPath;
 		public static string persistentDataPath {
 			get { Directory.CreateDirectory (dataPath); return dataPath; }
 			set { dataPath = value; }
@@ -292,13 +292,7 @@ namespace UnityEngine {
 		}
 
 		public static void Frame () {
-			foreach (var go in Live ()) Wake (go, false);
-			foreach (var b in Behaviours ()) {
-				if (!b.started && b.enabled && b.gameObject.active) {
-					b.started = true;
-					Send (b, "Start");
-				}
-			}
+			Begin ();
 			if (Time.timeScale > 0) {
 				Each ("FixedUpdate");
 				Physics ();
@@ -321,13 +315,25 @@ namespace UnityEngine {
 			Input.Clear ();
 		}
 
-		// Unloads all that DontDestroyOnLoad doesn't keep, then builds the scene registered under that name.
+		// Awake, OnEnable and Start for what is new.
+		static void Begin () {
+			foreach (var go in Live ()) Wake (go, false);
+			foreach (var b in Behaviours ()) {
+				if (!b.started && b.enabled && b.gameObject.active) {
+					b.started = true;
+					Send (b, "Start");
+				}
+			}
+		}
+
+		// Unloads all that DontDestroyOnLoad doesn't keep, then builds the scene registered under that name and starts it.
 		public static void Load (string name) {
 			var build = SceneManager.scenes [name];
 			pending = null;
 			foreach (var go in objects.Where (g => !g.kept).ToList ()) Remove (go, true);
 			scene = name;
 			build ();
+			Begin ();
 		}
 
 		// Removes every object without messages (so their invokes and coroutines drop) and points the data folder elsewhere.
@@ -393,11 +399,12 @@ namespace UnityEngine {
 				body.transform.position = body.transform.position + new Vector3 (body.velocity.x, body.velocity.y, 0) * Time.fixedDeltaTime;
 			}
 			var colliders = Object.FindObjectsOfType<BoxCollider2D> ();
+			var bodies = colliders.Select (c => c.attachedRigidbody != null).ToArray ();
 			var now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < colliders.Length; i++) {
 				for (int j = i + 1; j < colliders.Length; j++) {
 					BoxCollider2D a = colliders [i], b = colliders [j];
-					if (a.gameObject == b.gameObject || a.attachedRigidbody == null && b.attachedRigidbody == null || !Overlap (a, b)) continue;
+					if (!bodies [i] && !bodies [j] || a.gameObject == b.gameObject || !Overlap (a, b)) continue;
 					now.Add ((a, b));
 					if (touching.Contains ((a, b))) continue;
 					bool trigger = a.isTrigger || b.isTrigger;

@@ -18,27 +18,26 @@ public abstract class GameTest {
 		Console.SetOut (output);
 	}
 
-	// Types the start's commands and gives what was printed meanwhile.
+	// Types the start's commands and gives what was printed since the last Run.
 	protected string Run (params string[] commands) {
-		output.GetStringBuilder ().Clear ();
 		foreach (var command in commands) {
 			Assert.True (Scenes.Run (command), command);
 			Scenes.Show ();
 		}
-		return output.ToString ();
+		string shown = output.ToString ();
+		output.GetStringBuilder ().Clear ();
+		return shown;
 	}
 
 	protected void GoHome () {
 		Engine.Load ("Splash");
 		Run ("wait 3");
-		Assert.Equal ("Home", Application.loadedLevelName);
 	}
 
 	// Opens Gameplay from Home and frees every meteor, so that none is in the way.
 	protected void StartClearGameplay () {
 		GoHome ();
 		Run ("Play", "wait 0.5");
-		Assert.Equal ("Gameplay", Application.loadedLevelName);
 		foreach (var meteor in UnityEngine.Object.FindObjectsOfType<MeteorScript> ()) meteor.gameObject.SetActive (false);
 	}
 

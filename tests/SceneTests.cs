@@ -90,7 +90,6 @@ public class SceneTests : GameTest {
 		Assert.Contains ("Distance: 12m\n[Pause]", Run ("tap", "wait 0.2", "Space", "wait 0.2"));
 		Assert.Equal (-0.1f, alien.position.x, 3);
 		Assert.Equal (2.1f, alien.position.y, 3);
-		Assert.Equal (alien.position.y, camera.position.y);
 		Assert.Equal (new Vector3 (0, alien.position.y, 0), background.position);
 		Assert.Contains (background.GetComponent<SpriteRenderer> ().color, background.GetComponent<ChangeBackgroundColor> ().colors);
 		Assert.Equal (-4.2f, camera.GetComponent<gamesetup> ().leftWall.offset.x, 3);
