@@ -18,16 +18,18 @@ public static class Scenes {
 
 	static readonly Dictionary<string, Control> controls = new ();
 	static string shown;
+	const string help = "Commands: wait S, Space, Escape, tap, or a control's name (in brackets).";
 
 	public static void Main () {
 		Application.persistentDataPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "alien-climb");
 		Register ();
+		Console.WriteLine (help);
 		Engine.Load ("Splash");
 		Show ();
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine ()) != null) {
 			if (Run (line.Trim ())) Show ();
-			else Console.WriteLine ("Commands: wait S, Space, Escape, tap, or a control's name.");
+			else Console.WriteLine (help);
 		}
 	}
 
