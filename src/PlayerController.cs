@@ -13,11 +13,6 @@ public class PlayerController : MonoBehaviour {
 
 	void FixedUpdate ()
 	{
-		if(Input.GetMouseButtonDown(0))
-		{
-			rb2d.AddForce (Vector3.up * speed); 
-		}
-
 		if (Input.GetKey (KeyCode.LeftArrow)) {
 			transform.Translate (Vector3.left * Time.fixedDeltaTime * yVel);
 		}
@@ -28,6 +23,10 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	void Update() {
+		if(Input.GetMouseButtonDown(0))
+		{
+			rb2d.AddForce (Vector3.up * speed); 
+		}
 	}
 
 	void OnCollisionEnter2D(Collision2D col) {

@@ -58,8 +58,10 @@ public class TemplateTests : GameTest {
 		ledge.transform.position = new Vector3 (0, -2, 0);
 		ledge.AddComponent<BoxCollider2D> ().size = new Vector2 (10, 1);
 		Engine.Frame ();
+		Time.timeScale = 0;
 		Input.Click ();
 		Engine.Frame ();
+		Time.timeScale = 1;
 		Assert.True (body.velocity.y > 3f);
 		Input.Press (KeyCode.LeftArrow);
 		Engine.Frame ();
