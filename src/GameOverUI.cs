@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Game-over screen that shows the score Scoring handed to DataControl when the Gameplay scene
-/// unloaded.
+/// Game-over screen that shows the score AlienScript handed to DataControl when the Gameplay
+/// scene unloaded.
 /// </summary>
 public class GameOverUI : MonoBehaviour {
 
